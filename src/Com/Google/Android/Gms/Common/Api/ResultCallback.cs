@@ -1,0 +1,10 @@
+namespace Com.Google.Android.Gms.Common.Api
+{
+    /// <summary>
+    /// Receives the finished result, and R must implement Result.
+    /// </summary>
+    public interface ResultCallback<R> where R : Result
+    {
+        void onResult(R result);
+    }
+}

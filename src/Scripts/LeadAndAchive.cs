@@ -1,0 +1,322 @@
+using UnityEngine;
+using GooglePlayGames.BasicApi;
+using GooglePlayGames;
+using UnityEngine.UI;
+using Scripts.ScoreScripts;
+using UnityEngine.SocialPlatforms;
+
+namespace Scripts
+{
+	public class LeadAndAchive : MonoBehaviour
+	{
+		void Start ()
+		{
+			
+			PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder ().Build ();
+			PlayGamesPlatform.InitializeInstance (config);
+			PlayGamesPlatform.DebugLogEnabled = true;
+			PlayGamesPlatform.Activate ();
+			Invoke ("loginGP", 1f);
+		}
+
+		public void loginGP ()
+		{
+
+			Social.localUser.Authenticate ((bool success) => {
+
+				if (success) {
+					Debug.Log ("Success");
+				} else {
+				}
+			});
+
+		}
+
+		public void leaderUpdated ()
+		{
+
+			Social.ReportScore (MaintainScore.total_Score, "YOUR_LEADERBOARD_ID",
+				(bool success) => {
+
+				});
+		}
+
+		public void leaderUpdatedNW ()
+		{
+
+			Social.ReportScore (MaintainScore.total_Score, "YOUR_LEADERBOARD_ID",
+				(bool success) => {
+
+				});
+		}
+
+		public void leaderShow ()
+		{
+			Social.ShowLeaderboardUI ();
+		}
+
+		public void AchiveUpdate ()
+		{
+
+			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_1", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 10;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_2", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 20;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_3", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 30;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_4", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 40;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_5", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 50;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_6", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 60;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_7", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 70;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_8", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 80;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_9", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 90;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_10", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 100;
+
+					} else {
+
+					}
+
+				});
+			}
+
+		}
+
+		public void AchiveUpdateNW ()
+		{
+
+			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_1", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 10;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_2", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 20;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_3", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 30;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_4", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 40;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_5", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 50;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_6", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 60;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_7", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 70;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_8", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 80;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_9", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 90;
+
+					} else {
+
+					}
+
+				});
+			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
+				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_10", 100.0, (bool success) => {
+
+					if (success) {
+
+						MaintainScore.total_Score += 100;
+
+					} else {
+
+					}
+
+				});
+			}
+
+		}
+
+		public void achieve ()
+		{
+			Debug.Log ("Achivement");
+			Social.ShowAchievementsUI ();
+
+		}
+
+
+	}
+
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Scripts.Soloplay
+{
+	public class MainMenu : MonoBehaviour
+	{
+
+		public static int whichone{ 
+			set{ PlayerPrefs.SetInt ("scensenumber", value); }
+
+			get{ return PlayerPrefs.GetInt ("scensenumber"); }
+		}
+
+		public const string playsolo = "Playground";
+
+		public const string playmulti = "Multiground";
+
+		public const string mainmenu = "Mainmenu";
+
+
+		void Start ()
+		{
+
+
+		}
+
+		// Update is called once per frame
+		void Update ()
+		{
+
+		}
+
+		public void loadSolo ()
+		{
+
+			SceneManager.LoadScene (playsolo);
+			StoreandRetrieve.nextplay = 1;
+			whichone = 0;
+		}
+
+		public void loadMulti ()
+		{
+
+			whichone = 1;
+			SceneManager.LoadScene (playmulti);
+
+		}
+
+
+
+	}
+
+}
