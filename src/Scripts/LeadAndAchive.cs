@@ -35,7 +35,7 @@ namespace Scripts
 		public void leaderUpdated ()
 		{
 
-			Social.ReportScore (MaintainScore.total_Score, "YOUR_LEADERBOARD_ID",
+			Social.ReportScore (MaintainScore.total_Score, GPGSIds.leaderboard_mankatha_master,
 				(bool success) => {
 
 				});
@@ -44,7 +44,7 @@ namespace Scripts
 		public void leaderUpdatedNW ()
 		{
 
-			Social.ReportScore (MaintainScore.total_Score, "YOUR_LEADERBOARD_ID",
+			Social.ReportScore (MaintainScore.total_Score, GPGSIds.leaderboard_mankatha_master,
 				(bool success) => {
 
 				});
@@ -59,7 +59,7 @@ namespace Scripts
 		{
 
 			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_1", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_1, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -71,7 +71,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_2", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_2, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -83,7 +83,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_3", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_3, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -95,7 +95,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_4", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_4, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -107,7 +107,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_5", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_5, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -119,7 +119,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_6", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_6, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -131,7 +131,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_7", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_7, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -143,7 +143,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_8", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_8, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -155,7 +155,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_9", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_9, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -167,7 +167,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_10", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_10, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -186,7 +186,7 @@ namespace Scripts
 		{
 
 			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_1", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_1, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -198,7 +198,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_2", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_2, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -210,7 +210,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_3", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_3, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -222,7 +222,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_4", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_4, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -234,7 +234,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_5", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_5, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -246,7 +246,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_6", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_6, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -258,7 +258,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_7", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_7, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -270,7 +270,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_8", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_8, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -282,7 +282,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_9", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_9, 100.0, (bool success) => {
 
 					if (success) {
 
@@ -294,7 +294,7 @@ namespace Scripts
 
 				});
 			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
-				Social.ReportProgress ("YOUR_ACHIEVEMENT_ID_10", 100.0, (bool success) => {
+				Social.ReportProgress (GPGSIds.achievement_level_10, 100.0, (bool success) => {
 
 					if (success) {
 

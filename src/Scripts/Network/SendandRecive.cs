@@ -31,7 +31,7 @@ namespace Scripts.Network
 		public static void ReceiveId ()
 		{
 
-			slcall.OnMeValdatix ();
+			slcall.OnMeSubbu ();
 
 		}
 

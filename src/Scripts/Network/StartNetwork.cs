@@ -28,7 +28,7 @@ namespace Scripts.Network
 		void Start ()
 		{
 			quick = false;
-			PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder ().Build ();
+			PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder ().WithInvitationDelegate (OnInvitationReceived).Build ();
 			PlayGamesPlatform.InitializeInstance (config);
 			PlayGamesPlatform.DebugLogEnabled = true;
 			PlayGamesPlatform.Activate ();

@@ -1,4 +1,3 @@
-using Scripts.Events;
 using Scripts.Network;
 using Scripts.ScoreScripts;
 using System.Collections;
@@ -523,6 +522,7 @@ namespace Scripts.Soloplay
 				}
 				StoreandRetrieve.Player_Score+=value1;
 				StoreandRetrieve.Android_Score+=value1;
+				StoreandRetrieve.totalpet_amount-=value1;
 				if(MainMenu.whichone == 1 && StartNetwork.my_id == 0)
 				{
 					SendandRecive.sendCoinUndo();

@@ -1,4 +1,3 @@
-using Scripts.Events;
 using Scripts.Network;
 using Scripts.ScoreScripts;
 using System.Collections;
@@ -165,7 +164,7 @@ namespace Scripts.Soloplay
 			{
 					StoreandRetrieve.pos_set = !StoreandRetrieve.pos_set;
 					Debug.Log("counter:"+counter);
-					if(counter < randcard.Length - 1)
+					if(counter < randcard.Length)
 					{
 						if(StoreandRetrieve.pos_set == true)
 						{
