@@ -78,9 +78,10 @@ public static class Program
 	{
 		foreach (GameObject o in Engine.objects.Where (o => o.activeInHierarchy)) {
 			Text text = o.GetComponent<Text> ();
-			Sprite sprite = o.GetComponent<Image> ()?.sprite ?? o.GetComponent<SpriteRenderer> ()?.sprite;
-			if (text != null || sprite != null || o.GetComponent<Image> () != null)
-				Console.WriteLine (o.name + (text != null && text.enabled ? " \"" + text.text + "\"" : "") + (sprite != null ? " [" + sprite.name + "]" : ""));
+			Image image = o.GetComponent<Image> ();
+			Sprite sprite = image?.sprite ?? o.GetComponent<SpriteRenderer> ()?.sprite;
+			if (text?.enabled == true || image != null || sprite != null)
+				Console.WriteLine (o.name + (text?.enabled == true ? " \"" + text.text + "\"" : "") + (sprite != null ? " [" + sprite.name + "]" : ""));
 		}
 		Console.WriteLine ();
 	}

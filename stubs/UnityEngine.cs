@@ -137,7 +137,7 @@ namespace UnityEngine
 			Engine.objects.Add (this);
 		}
 
-		public Component AddComponent (Type type)
+		Component AddComponent (Type type)
 		{
 			Component component = (Component)Activator.CreateInstance (type);
 			component.gameObject = this;
