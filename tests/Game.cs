@@ -51,22 +51,18 @@ static class Game
 		return GameObject.Find (name) != null;
 	}
 
-	// What the action prints on standard output, or on standard error when err is set.
-	public static string Output (Action action, bool err = false)
+	// What the action prints on standard output and standard error.
+	public static string Output (Action action)
 	{
 		StringWriter output = new StringWriter ();
-		TextWriter old = err ? Console.Error : Console.Out;
-		if (err)
-			Console.SetError (output);
-		else
-			Console.SetOut (output);
+		TextWriter stdout = Console.Out, stderr = Console.Error;
+		Console.SetOut (output);
+		Console.SetError (output);
 		try {
 			action ();
 		} finally {
-			if (err)
-				Console.SetError (old);
-			else
-				Console.SetOut (old);
+			Console.SetOut (stdout);
+			Console.SetError (stderr);
 		}
 		return output.ToString ();
 	}

@@ -221,7 +221,7 @@ public class SoloTests
 		Assert.Equal ("A\n", Game.Output (() => {
 			Engine.keys.Add (KeyCode.A);
 			Game.Run (0.05f);
-		}, true));
+		}));
 		Game.Load (MainMenu.mainmenu);
 		string shared = Game.Output (Game.Get<share> ("Menu").shareText);
 		Assert.Contains ("EXTRA_SUBJECT, CALDERIO Games", shared);
