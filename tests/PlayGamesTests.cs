@@ -32,4 +32,20 @@ public class PlayGamesTests
 		Assert.Equal (160, MaintainScore.total_Score);
 		Assert.Contains (GPGSIds.achievement_level_1, Game.Output (GooglePlay.achieve));
 	}
+
+	[Theory]
+	[InlineData (false)]
+	[InlineData (true)]
+	public void TheFifthAchievementFollowsTheFourth (bool online)
+	{
+		MaintainScore.total_Score = 1300;
+		Game.Load (MainMenu.playsolo);
+		Game.Run (1.1f);
+		if (online)
+			GooglePlay.AchiveUpdateNW ();
+		else
+			GooglePlay.AchiveUpdate ();
+		Game.Run (0.05f);
+		Assert.Equal (1350, MaintainScore.total_Score);
+	}
 }

@@ -58,7 +58,7 @@ namespace Scripts
 		public void AchiveUpdate ()
 		{
 
-			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
+			if (MaintainScore.total_Score >= 100 && MaintainScore.total_Score < 200) {
 				Social.ReportProgress (GPGSIds.achievement_level_1, 100.0, (bool success) => {
 
 					if (success) {
@@ -70,7 +70,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
+			} else if (MaintainScore.total_Score >= 200 && MaintainScore.total_Score < 400) {
 				Social.ReportProgress (GPGSIds.achievement_level_2, 100.0, (bool success) => {
 
 					if (success) {
@@ -82,7 +82,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
+			} else if (MaintainScore.total_Score >= 400 && MaintainScore.total_Score < 800) {
 				Social.ReportProgress (GPGSIds.achievement_level_3, 100.0, (bool success) => {
 
 					if (success) {
@@ -94,7 +94,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+			} else if (MaintainScore.total_Score >= 800 && MaintainScore.total_Score < 1200) {
 				Social.ReportProgress (GPGSIds.achievement_level_4, 100.0, (bool success) => {
 
 					if (success) {
@@ -106,7 +106,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+			} else if (MaintainScore.total_Score >= 1200 && MaintainScore.total_Score < 1600) {
 				Social.ReportProgress (GPGSIds.achievement_level_5, 100.0, (bool success) => {
 
 					if (success) {
@@ -118,7 +118,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
+			} else if (MaintainScore.total_Score >= 1600 && MaintainScore.total_Score < 3200) {
 				Social.ReportProgress (GPGSIds.achievement_level_6, 100.0, (bool success) => {
 
 					if (success) {
@@ -130,7 +130,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
+			} else if (MaintainScore.total_Score >= 3200 && MaintainScore.total_Score < 6400) {
 				Social.ReportProgress (GPGSIds.achievement_level_7, 100.0, (bool success) => {
 
 					if (success) {
@@ -142,7 +142,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
+			} else if (MaintainScore.total_Score >= 6400 && MaintainScore.total_Score < 12800) {
 				Social.ReportProgress (GPGSIds.achievement_level_8, 100.0, (bool success) => {
 
 					if (success) {
@@ -154,7 +154,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
+			} else if (MaintainScore.total_Score >= 12800 && MaintainScore.total_Score < 25600) {
 				Social.ReportProgress (GPGSIds.achievement_level_9, 100.0, (bool success) => {
 
 					if (success) {
@@ -166,7 +166,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
+			} else if (MaintainScore.total_Score >= 25600 && MaintainScore.total_Score < 51200) {
 				Social.ReportProgress (GPGSIds.achievement_level_10, 100.0, (bool success) => {
 
 					if (success) {
@@ -185,7 +185,7 @@ namespace Scripts
 		public void AchiveUpdateNW ()
 		{
 
-			if (MaintainScore.total_Score > 100 && MaintainScore.total_Score < 199) {
+			if (MaintainScore.total_Score >= 100 && MaintainScore.total_Score < 200) {
 				Social.ReportProgress (GPGSIds.achievement_level_1, 100.0, (bool success) => {
 
 					if (success) {
@@ -197,7 +197,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 200 && MaintainScore.total_Score < 399) {
+			} else if (MaintainScore.total_Score >= 200 && MaintainScore.total_Score < 400) {
 				Social.ReportProgress (GPGSIds.achievement_level_2, 100.0, (bool success) => {
 
 					if (success) {
@@ -209,7 +209,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 400 && MaintainScore.total_Score < 799) {
+			} else if (MaintainScore.total_Score >= 400 && MaintainScore.total_Score < 800) {
 				Social.ReportProgress (GPGSIds.achievement_level_3, 100.0, (bool success) => {
 
 					if (success) {
@@ -221,7 +221,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+			} else if (MaintainScore.total_Score >= 800 && MaintainScore.total_Score < 1200) {
 				Social.ReportProgress (GPGSIds.achievement_level_4, 100.0, (bool success) => {
 
 					if (success) {
@@ -233,7 +233,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 800 && MaintainScore.total_Score < 1599) {
+			} else if (MaintainScore.total_Score >= 1200 && MaintainScore.total_Score < 1600) {
 				Social.ReportProgress (GPGSIds.achievement_level_5, 100.0, (bool success) => {
 
 					if (success) {
@@ -245,7 +245,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 1600 && MaintainScore.total_Score < 3199) {
+			} else if (MaintainScore.total_Score >= 1600 && MaintainScore.total_Score < 3200) {
 				Social.ReportProgress (GPGSIds.achievement_level_6, 100.0, (bool success) => {
 
 					if (success) {
@@ -257,7 +257,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 3200 && MaintainScore.total_Score < 6399) {
+			} else if (MaintainScore.total_Score >= 3200 && MaintainScore.total_Score < 6400) {
 				Social.ReportProgress (GPGSIds.achievement_level_7, 100.0, (bool success) => {
 
 					if (success) {
@@ -269,7 +269,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 6400 && MaintainScore.total_Score < 12799) {
+			} else if (MaintainScore.total_Score >= 6400 && MaintainScore.total_Score < 12800) {
 				Social.ReportProgress (GPGSIds.achievement_level_8, 100.0, (bool success) => {
 
 					if (success) {
@@ -281,7 +281,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 12800 && MaintainScore.total_Score < 25599) {
+			} else if (MaintainScore.total_Score >= 12800 && MaintainScore.total_Score < 25600) {
 				Social.ReportProgress (GPGSIds.achievement_level_9, 100.0, (bool success) => {
 
 					if (success) {
@@ -293,7 +293,7 @@ namespace Scripts
 					}
 
 				});
-			} else if (MaintainScore.total_Score > 25600 && MaintainScore.total_Score < 51199) {
+			} else if (MaintainScore.total_Score >= 25600 && MaintainScore.total_Score < 51200) {
 				Social.ReportProgress (GPGSIds.achievement_level_10, 100.0, (bool success) => {
 
 					if (success) {

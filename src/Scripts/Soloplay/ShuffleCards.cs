@@ -16,8 +16,8 @@ namespace Scripts.Soloplay
 	{
 		public static int revalue;
 		/// <summary>
-		/// Records dealt card indices so that cardRan never repeats one. Because it starts
-		/// zero-filled, index 0 already counts as dealt.
+		/// Records dealt card indices so that cardRan never repeats one. Start fills it with -1,
+		/// so that no index counts as dealt before the first deal.
 		/// </summary>
 		public int[] terms = new int[56];
 		public Sprite[] randcard;
@@ -61,6 +61,7 @@ namespace Scripts.Soloplay
 			total = 0f;
 			interval = 0f;
 			counter = 0;
+			terms = Enumerable.Repeat(-1, terms.Length).ToArray();
 			scall = GameObject.Find("Shuffling").GetComponent<SelectCards>();
 			acall = GameObject.Find("Deck").GetComponent<CardAnimations>();
 			AMcall = GameObject.Find("Shuffling").GetComponent<AudioManager>();
@@ -173,7 +174,7 @@ namespace Scripts.Soloplay
 							yield return new WaitForSeconds(0.3f);
 							throcard.SetTrigger("slide");
 							// A card named exactly like the target is skipped. counter moves on,
-							// and the next card is shown without a win check.
+							// and the next card is shown and checked instead.
 							if (thecard != randcard[counter].name)
 							{
 							Debug.Log("target:"+SelectCards.targetcard+"and:"+randcard[value].name);
@@ -196,6 +197,7 @@ namespace Scripts.Soloplay
 							yield return new WaitForSeconds(0.75f);
 							AMcall.outSound();
 							current.sprite = randcard[counter];
+							scall.WinCheck(randcard[counter].name);
 							Debug.Log("counter++up");
 							hand.Play("handidle",-1);
 							hand.SetBool("throw",false);
@@ -233,6 +235,7 @@ namespace Scripts.Soloplay
 							yield return new WaitForSeconds(0.75f);
 							AMcall.inSound();
 							selcard.sprite = randcard[counter];
+							scall.WinCheck(randcard[counter].name);
 							hand.Play("handidle",-1);
 							hand.SetBool("throwright",false);
 							throcard.Play("throwidle",-1);
