@@ -17,7 +17,7 @@ public class StoreandRetrieve : MonoBehaviour
     void Start()
     {
         gamestartornot = true;
-        totalpet_amount = 0;
+        totalbet_amount = 0;
         Invoke("updateScoreCurrent", 0f);
     }
     
@@ -123,7 +123,7 @@ public class StoreandRetrieve : MonoBehaviour
     /// <summary>
     /// Holds one side's stake. Each side pays this amount, and the winner gains twice it.
     /// </summary>
-    public static int totalpet_amount
+    public static int totalbet_amount
     {
         get
         {

@@ -22,10 +22,10 @@ public class NetworkTests
 		listener.OnRealTimeMessageReceived (true, "Alice", new byte[] { 2, 3, 0, 0 });
 		Assert.Equal ("Alice In", Game.Text ("PlayerSide"));
 		listener.OnRealTimeMessageReceived (true, "Alice", new byte[] { 3, 3, 0, 0 });
-		Assert.Equal (10, StoreandRetrieve.totalpet_amount);
+		Assert.Equal (10, StoreandRetrieve.totalbet_amount);
 		Game.Run (1.1f);
 		listener.OnRealTimeMessageReceived (true, "Alice", new byte[] { 4, 0, 0, 0 });
-		Assert.Equal (0, StoreandRetrieve.totalpet_amount);
+		Assert.Equal (0, StoreandRetrieve.totalbet_amount);
 		Game.Run (1.1f);
 		listener.OnRealTimeMessageReceived (true, "Alice", new byte[] { 3, 0, 0, 0 });
 		Game.Run (1.1f);

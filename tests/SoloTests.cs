@@ -74,14 +74,14 @@ public class SoloTests
 		Select.movecasionovinoth (7);
 		Assert.Equal (50, StoreandRetrieve.Player_Score);
 		Select.movecasionovinoth (3);
-		Assert.Equal (new[] { 40, 40, 10 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalpet_amount });
+		Assert.Equal (new[] { 40, 40, 10 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalbet_amount });
 		Game.Run (1.1f);
 		Select.Undo ();
-		Assert.Equal (new[] { 50, 50, 0 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalpet_amount });
+		Assert.Equal (new[] { 50, 50, 0 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalbet_amount });
 		Game.Run (1.1f);
 		foreach (int pos in new[] { 0, 1, 2, 4 })
 			Select.movecasionovinoth (pos);
-		Assert.Equal (new[] { 42, 42, 8 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalpet_amount });
+		Assert.Equal (new[] { 42, 42, 8 }, new[] { StoreandRetrieve.Player_Score, StoreandRetrieve.Android_Score, StoreandRetrieve.totalbet_amount });
 		Assert.Equal ("42", Game.Text ("InScore"));
 	}
 
@@ -127,7 +127,7 @@ public class SoloTests
 	public void ACardOfTheTargetRankPaysTheSideItFellOn (bool outSide, bool playerIn, string winner)
 	{
 		Playground (40, 40);
-		StoreandRetrieve.totalpet_amount = 10;
+		StoreandRetrieve.totalbet_amount = 10;
 		StoreandRetrieve.targetvalue = 6;
 		StoreandRetrieve.pos_set = outSide;
 		Select.playin = playerIn;

@@ -54,7 +54,7 @@ namespace Scripts.Network
 				SendandRecive.ReceiveTurnChange ();
 				break;
 			case 6:
-				SendandRecive.ReceivePetCom ();
+				SendandRecive.ReceiveBetCom ();
 				break;
 			}
 		}

@@ -125,17 +125,17 @@ namespace Scripts.Network
 			StartNetwork.my_id = 0;
 		}
 
-		public static void sendPetCom ()
+		public static void sendBetCom ()
 		{
 
-			byte[] petc = new byte[4];
-			petc [0] = (byte)6;
+			byte[] betc = new byte[4];
+			betc [0] = (byte)6;
 
-			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, petc);
+			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, betc);
 
 
 		}
-		public static void ReceivePetCom ()
+		public static void ReceiveBetCom ()
 		{
 			sccall.betComp ();
 		}

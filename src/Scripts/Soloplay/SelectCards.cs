@@ -218,13 +218,13 @@ namespace Scripts.Soloplay
 							if(playin == true)
 							{
 								win.text = plyname;
-								// totalpet_amount holds one side's stake, so doubling it returns
+								// totalbet_amount holds one side's stake, so doubling it returns
 								// both stakes. Example: coins of 10 and 20 cost each side 30, and
 								// the winner gains 60.
 								if(StoreandRetrieve.Android_Score > 0)
 								{
 									StartCoroutine(beatlevelload());
-									StoreandRetrieve.Player_Score += (StoreandRetrieve.totalpet_amount + StoreandRetrieve.totalpet_amount);
+									StoreandRetrieve.Player_Score += (StoreandRetrieve.totalbet_amount + StoreandRetrieve.totalbet_amount);
 								}
 								else
 								{
@@ -232,7 +232,7 @@ namespace Scripts.Soloplay
 									MaintainScore.total_Score = StoreandRetrieve.Player_Score;
 									StoreandRetrieve.UpdateScoreLast();
 								}
-								last.text = plyname +" with "+StoreandRetrieve.totalpet_amount+" coins";
+								last.text = plyname +" with "+StoreandRetrieve.totalbet_amount+" coins";
 							
 								Debug.Log("1st time");
 							}
@@ -242,7 +242,7 @@ namespace Scripts.Soloplay
 								if(StoreandRetrieve.Android_Score > 0)
 								{
 									StartCoroutine(beatlevelload());
-									StoreandRetrieve.Android_Score += (StoreandRetrieve.totalpet_amount + StoreandRetrieve.totalpet_amount);
+									StoreandRetrieve.Android_Score += (StoreandRetrieve.totalbet_amount + StoreandRetrieve.totalbet_amount);
 								}
 								else
 								{
@@ -250,7 +250,7 @@ namespace Scripts.Soloplay
 									MaintainScore.total_Score = StoreandRetrieve.Player_Score;
 									StoreandRetrieve.UpdateScoreLast();
 								}
-								last.text = andname+" with "+StoreandRetrieve.totalpet_amount+"coins";
+								last.text = andname+" with "+StoreandRetrieve.totalbet_amount+"coins";
 							
 								Debug.Log("1st time");
 							}
@@ -266,7 +266,7 @@ namespace Scripts.Soloplay
 								{
 									StartCoroutine(beatlevelload());
 									Debug.Log("Next:"+StoreandRetrieve.nextplay);
-									StoreandRetrieve.Player_Score += (StoreandRetrieve.totalpet_amount + StoreandRetrieve.totalpet_amount);
+									StoreandRetrieve.Player_Score += (StoreandRetrieve.totalbet_amount + StoreandRetrieve.totalbet_amount);
 								}
 								else
 								{
@@ -275,7 +275,7 @@ namespace Scripts.Soloplay
 									StoreandRetrieve.UpdateScoreLast();
 								}
 								StoreandRetrieve.score += StoreandRetrieve.score;
-								last.text = plyname+" with "+StoreandRetrieve.totalpet_amount+"coins";
+								last.text = plyname+" with "+StoreandRetrieve.totalbet_amount+"coins";
 							}
 							else
 							{
@@ -283,7 +283,7 @@ namespace Scripts.Soloplay
 								if(StoreandRetrieve.Android_Score > 0)
 								{
 									StartCoroutine(beatlevelload());
-									StoreandRetrieve.Android_Score += (StoreandRetrieve.totalpet_amount + StoreandRetrieve.totalpet_amount);
+									StoreandRetrieve.Android_Score += (StoreandRetrieve.totalbet_amount + StoreandRetrieve.totalbet_amount);
 								}
 								else
 								{
@@ -292,7 +292,7 @@ namespace Scripts.Soloplay
 									StoreandRetrieve.UpdateScoreLast();
 								}
 								StoreandRetrieve.score += StoreandRetrieve.score;
-								last.text = andname+" with "+StoreandRetrieve.totalpet_amount+"coins";
+								last.text = andname+" with "+StoreandRetrieve.totalbet_amount+"coins";
 							}
 							Debug.Log("Out");
 							StoreandRetrieve.winset = true;
@@ -426,7 +426,7 @@ namespace Scripts.Soloplay
 					coincount +=1;
 					StoreandRetrieve.Player_Score -= value1;
 					StoreandRetrieve.Android_Score -= value1;
-					StoreandRetrieve.totalpet_amount += value1;
+					StoreandRetrieve.totalbet_amount += value1;
 					ScoreupdateHere();
 					// Records the button for each slot so Undo can refund it and re-enable it. The
 					// array needs at least three entries.
@@ -456,7 +456,7 @@ namespace Scripts.Soloplay
 		{
 			if(MainMenu.whichone == 1 && StartNetwork.my_id == 0)
 			{
-				SendandRecive.sendPetCom();
+				SendandRecive.sendBetCom();
 			}
 			if(undo == false && coincount >= 0)
 			{
@@ -522,7 +522,7 @@ namespace Scripts.Soloplay
 				}
 				StoreandRetrieve.Player_Score+=value1;
 				StoreandRetrieve.Android_Score+=value1;
-				StoreandRetrieve.totalpet_amount-=value1;
+				StoreandRetrieve.totalbet_amount-=value1;
 				if(MainMenu.whichone == 1 && StartNetwork.my_id == 0)
 				{
 					SendandRecive.sendCoinUndo();
