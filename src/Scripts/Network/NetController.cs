@@ -15,12 +15,12 @@ namespace Scripts.Network
 			PlayGamesPlatform.Instance.RealTime.CreateQuickGame (1, 1, 0, new NetController ());
 		}
 
-		public static void CreateInviScr ()
+		public static void CreateInvitationScreen ()
 		{
 			PlayGamesPlatform.Instance.RealTime.CreateWithInvitationScreen (1, 1, 0, new NetController ());
 		}
 
-		public static void InboxTOAccept ()
+		public static void AcceptFromInbox ()
 		{
 			PlayGamesPlatform.Instance.RealTime.AcceptFromInbox (new NetController ());
 		}
@@ -45,10 +45,10 @@ namespace Scripts.Network
 				SendandRecive.ReceiveINOut (data [1]);
 				break;
 			case 3:
-				SendandRecive.RecevieCoinSelect (data [1]);
+				SendandRecive.ReceiveCoinSelect (data [1]);
 				break;
 			case 4:
-				SendandRecive.RecevieCoinUdo ();
+				SendandRecive.ReceiveCoinUndo ();
 				break;
 			case 5:
 				SendandRecive.ReceiveTurnChange ();

@@ -9,16 +9,16 @@ namespace Scripts.Network
 	public class SendandRecive : MonoBehaviour
 	{
 		public static bool reliable;
-		public static ShuffleCards slcall;
-		public static SelectCards sccall;
+		public static ShuffleCards shuffleCards;
+		public static SelectCards selectCards;
 
 		void Start ()
 		{
 
 			reliable = true;
 
-			slcall = GameObject.Find ("Shuffling").GetComponent<ShuffleCards> ();
-			sccall = GameObject.Find ("Shuffling").GetComponent<SelectCards> ();
+			shuffleCards = GameObject.Find ("Shuffling").GetComponent<ShuffleCards> ();
+			selectCards = GameObject.Find ("Shuffling").GetComponent<SelectCards> ();
 
 		}
 
@@ -31,22 +31,22 @@ namespace Scripts.Network
 		public static void ReceiveId ()
 		{
 
-			slcall.OnMeSubbu ();
+			shuffleCards.OnMeSubbu ();
 
 		}
 
 		public static void Receivetar (byte data)
 		{
 
-			slcall.setvalue (data);
+			shuffleCards.setvalue (data);
 		}
 
 		public static void SendId ()
 		{
 
-			byte[] tar = new byte[4];
-			tar [0] = (byte)0;
-			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, tar);
+			byte[] id = new byte[4];
+			id [0] = 0;
+			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, id);
 
 		}
 
@@ -54,19 +54,19 @@ namespace Scripts.Network
 		{
 
 			byte[] tar = new byte[4];
-			tar [0] = (byte)1;
+			tar [0] = 1;
 			tar [1] = (byte)val;
 			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, tar);
 
 
 		}
 
-		public static void ReceiveINOut (byte dada)
+		public static void ReceiveINOut (byte data)
 		{
-			if (dada == 2) {
-				slcall.chooseOut ();
-			} else if (dada == 3) {
-				slcall.chooseIn ();
+			if (data == 2) {
+				shuffleCards.chooseOut ();
+			} else if (data == 3) {
+				shuffleCards.chooseIn ();
 			}
 
 		}
@@ -74,48 +74,48 @@ namespace Scripts.Network
 		public static void sendInorOut (int val)
 		{
 
-			byte[] tar = new byte[4];
-			tar [0] = (byte)2;
-			tar [1] = (byte)val;
-			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, tar);
+			byte[] inOut = new byte[4];
+			inOut [0] = 2;
+			inOut [1] = (byte)val;
+			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, inOut);
 		}
 
 		public static void sendCoinSelect (int val)
 		{
 
 			byte[] coinSel = new byte[4];
-			coinSel [0] = (byte)3;
+			coinSel [0] = 3;
 			coinSel [1] = (byte)val;
 			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, coinSel);
 
 		}
 
-		public static void RecevieCoinSelect (int pos)
+		public static void ReceiveCoinSelect (int pos)
 		{
-			sccall.movecasionovinoth (pos);
+			selectCards.movecasionovinoth (pos);
 		}
 
 		public static void sendCoinUndo ()
 		{
 
 			byte[] coinUndo = new byte[4];
-			coinUndo [0] = (byte)4;
+			coinUndo [0] = 4;
 			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, coinUndo);
 		}
 
-		public static void RecevieCoinUdo ()
+		public static void ReceiveCoinUndo ()
 		{
-			sccall.Undo ();
+			selectCards.Undo ();
 		}
 
 		public static void sendTurnChange ()
 		{
 
 			StartNetwork.my_id = 1;
-			byte[] tchn = new byte[4];
-			tchn [0] = (byte)5;
+			byte[] turnChange = new byte[4];
+			turnChange [0] = 5;
 
-			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, tchn);
+			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, turnChange);
 
 
 		}
@@ -128,16 +128,16 @@ namespace Scripts.Network
 		public static void sendBetCom ()
 		{
 
-			byte[] betc = new byte[4];
-			betc [0] = (byte)6;
+			byte[] betCom = new byte[4];
+			betCom [0] = 6;
 
-			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, betc);
+			PlayGamesPlatform.Instance.RealTime.SendMessageToAll (reliable, betCom);
 
 
 		}
 		public static void ReceiveBetCom ()
 		{
-			sccall.betComp ();
+			selectCards.betComp ();
 		}
 
 

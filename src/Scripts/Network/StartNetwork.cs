@@ -77,13 +77,13 @@ namespace Scripts.Network
 		public void CreateInvCall ()
 		{
 
-			NetController.CreateInviScr ();
+			NetController.CreateInvitationScreen ();
 
 		}
 
 		public void InboxCall ()
 		{
-			NetController.InboxTOAccept ();
+			NetController.AcceptFromInbox ();
 
 
 		}
