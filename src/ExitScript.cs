@@ -1,4 +1,5 @@
 using UnityEngine;
+using Scripts.Soloplay;
 
 public class ExitScript : MonoBehaviour {
 
@@ -28,7 +29,7 @@ public class ExitScript : MonoBehaviour {
 
 	public void ExitYesForGameplay(){
 
-		UnityEngine.SceneManagement.SceneManager.LoadScene ("Mainmenu");
+		UnityEngine.SceneManagement.SceneManager.LoadScene (MainMenu.mainmenu);
 	}
 
 	public void ExitNo(){

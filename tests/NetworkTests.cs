@@ -8,7 +8,7 @@ public class NetworkTests
 	[Fact]
 	public void EachMessageCodeReachesItsReceiver ()
 	{
-		MainMenu.whichone = 1;
+		MainMenu.scenenumber = 1;
 		StoreandRetrieve.Player_Score = StoreandRetrieve.Android_Score = 50;
 		Game.Load (MainMenu.playmulti);
 		StartNetwork.my_id = 1;

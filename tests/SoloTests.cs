@@ -18,7 +18,7 @@ public class SoloTests
 
 	static void Playground (int player = 50, int android = 50)
 	{
-		MainMenu.whichone = 0;
+		MainMenu.scenenumber = 0;
 		Balances (player, android);
 		Game.Load (MainMenu.playsolo);
 	}
@@ -30,12 +30,12 @@ public class SoloTests
 		Game.Get<MainMenu> ("Menu").loadSolo ();
 		Game.Run (0.1f);
 		Assert.True (Game.Shown ("Shuffling") && !Game.Shown ("Network"));
-		Assert.Equal (0, MainMenu.whichone);
+		Assert.Equal (0, MainMenu.scenenumber);
 		Game.Load (MainMenu.mainmenu);
 		Game.Get<MainMenu> ("Menu").loadMulti ();
 		Game.Run (0.1f);
 		Assert.True (Game.Shown ("Network"));
-		Assert.Equal (1, MainMenu.whichone);
+		Assert.Equal (1, MainMenu.scenenumber);
 	}
 
 	[Fact]

@@ -90,7 +90,7 @@ namespace Scripts.Network
 
 		public void logOut ()
 		{
-			SceneManager.LoadScene ("Mainmenu");
+			SceneManager.LoadScene (MainMenu.mainmenu);
 
 		}
 		//Network

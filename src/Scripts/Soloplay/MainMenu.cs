@@ -6,7 +6,7 @@ namespace Scripts.Soloplay
 	public class MainMenu : MonoBehaviour
 	{
 
-		public static int whichone{ 
+		public static int scenenumber{ 
 			set{ PlayerPrefs.SetInt ("scensenumber", value); }
 
 			get{ return PlayerPrefs.GetInt ("scensenumber"); }
@@ -36,13 +36,13 @@ namespace Scripts.Soloplay
 
 			SceneManager.LoadScene (playsolo);
 			StoreandRetrieve.nextplay = 1;
-			whichone = 0;
+			scenenumber = 0;
 		}
 
 		public void loadMulti ()
 		{
 
-			whichone = 1;
+			scenenumber = 1;
 			SceneManager.LoadScene (playmulti);
 
 		}

@@ -15,8 +15,6 @@ namespace Scripts.Soloplay
 	public class SelectCards : MonoBehaviour
 	{
 
-		public const string first = "Playground";
-		public const string second = "Mainmenu";
 		public Text win;
 		public Transform inpos;
 		public Transform outpos;
@@ -308,7 +306,7 @@ namespace Scripts.Soloplay
 		{
 			StoreandRetrieve.again = true;
 			StoreandRetrieve.pos_set = true;
-			SceneManager.LoadScene(first);
+			SceneManager.LoadScene(MainMenu.playsolo);
 			StoreandRetrieve.nextplay += 1;
 			Debug.Log("Next:"+StoreandRetrieve.nextplay);
 			
@@ -318,12 +316,12 @@ namespace Scripts.Soloplay
 			Application.Quit();
 		}
 		/// <summary>
-		/// Online (whichone 1), names[0] takes In when c_play is 1, and names[1] takes In when it
+		/// Online (scenenumber 1), names[0] takes In when c_play is 1, and names[1] takes In when it
 		/// is 2. With c_play 0 the side labels stay unchanged.
 		/// </summary>
 		public void playerSelection()
 		{
-			if(MainMenu.whichone == 1)
+			if(MainMenu.scenenumber == 1)
 			{
 				plyname = StartNetwork.names[0]+" win";
 				andname = StartNetwork.names[1]+" Win";
@@ -335,7 +333,7 @@ namespace Scripts.Soloplay
 			if(ShuffleCards.c_play == 1)
 			{
 				playin = true;
-				if(MainMenu.whichone == 1)
+				if(MainMenu.scenenumber == 1)
 				{
 					player.text = StartNetwork.names[0]+" In";
 					android.text = StartNetwork.names[1]+" Out";
@@ -348,7 +346,7 @@ namespace Scripts.Soloplay
 			else if(ShuffleCards.c_play == 2)
 			{
 				playin = false;
-				if(MainMenu.whichone == 1)
+				if(MainMenu.scenenumber == 1)
 				{
 					player.text = StartNetwork.names[1]+" In";
 					android.text = StartNetwork.names[0]+" Out";
@@ -418,7 +416,7 @@ namespace Scripts.Soloplay
 				if(StoreandRetrieve.Player_Score >= value1 && StoreandRetrieve.Android_Score >= value1)
 				{
 					// Online, only the host (my_id 0) sends the choice.
-					if(MainMenu.whichone==1 && StartNetwork.my_id == 0)
+					if(MainMenu.scenenumber==1 && StartNetwork.my_id == 0)
 					{
 						SendandRecive.sendCoinSelect(pos);
 					}
@@ -437,16 +435,16 @@ namespace Scripts.Soloplay
 		}
 		public void playagain()
 		{
-			SceneManager.LoadScene(first);
+			SceneManager.LoadScene(MainMenu.playsolo);
 			StoreandRetrieve.score = 50;
 		}
 		public void home()
 		{
-			SceneManager.LoadScene(second);
+			SceneManager.LoadScene(MainMenu.mainmenu);
 		}
         public void home1()
         {
-            SceneManager.LoadScene("Multiground");
+            SceneManager.LoadScene(MainMenu.playmulti);
         }
 		/// <summary>
 		/// The bet closes only when at least one coin is down and no undo animation is running. The
@@ -454,7 +452,7 @@ namespace Scripts.Soloplay
 		/// </summary>
 		public void betComp()
 		{
-			if(MainMenu.whichone == 1 && StartNetwork.my_id == 0)
+			if(MainMenu.scenenumber == 1 && StartNetwork.my_id == 0)
 			{
 				SendandRecive.sendBetCom();
 			}
@@ -523,7 +521,7 @@ namespace Scripts.Soloplay
 				StoreandRetrieve.Player_Score+=value1;
 				StoreandRetrieve.Android_Score+=value1;
 				StoreandRetrieve.totalbet_amount-=value1;
-				if(MainMenu.whichone == 1 && StartNetwork.my_id == 0)
+				if(MainMenu.scenenumber == 1 && StartNetwork.my_id == 0)
 				{
 					SendandRecive.sendCoinUndo();
 				}

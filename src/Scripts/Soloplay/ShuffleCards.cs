@@ -97,7 +97,7 @@ namespace Scripts.Soloplay
 					shuffle = false;
 					// Online, the host picks the target and sends it. The guest uses revalue, set
 					// through setvalue, so both show the same card.
-					if(MainMenu.whichone == 1)
+					if(MainMenu.scenenumber == 1)
 					{
 						if(Scripts.Network.StartNetwork.my_id == 0)
 						{
@@ -135,7 +135,7 @@ namespace Scripts.Soloplay
 		}
         public void onShuffle()
         {
-        	if(MainMenu.whichone == 1)
+        	if(MainMenu.scenenumber == 1)
 	        {
 	          	if(Scripts.Network.StartNetwork.my_id == 0)
 	          	{
@@ -291,7 +291,7 @@ namespace Scripts.Soloplay
 		/// </summary>
 		public void inorOut()
 		{
-			if(MainMenu.whichone == 1)
+			if(MainMenu.scenenumber == 1)
 			{
 				if(Scripts.Network.StartNetwork.my_id == 0)
 				{
@@ -312,7 +312,7 @@ namespace Scripts.Soloplay
 			setpan.SetActive(false);
 			scall.playerSelection();
             Debug.Log("comp:"+comp);
-			if(MainMenu.whichone == 1)
+			if(MainMenu.scenenumber == 1)
 			{
 
 				if(StartNetwork.my_id == 0)
@@ -334,7 +334,7 @@ namespace Scripts.Soloplay
 			StoreandRetrieve.pos_set = false;
 			scall.playerSelection();
 			setpan.SetActive(false);
-			if(MainMenu.whichone == 1)
+			if(MainMenu.scenenumber == 1)
 			{
 				if(StartNetwork.my_id == 0)
 				{
