@@ -186,12 +186,12 @@ namespace Scripts.Soloplay
 		public void moveCards()
 		{
 			Debug.Log("movecards");
-			foreach (KeyValuePair<string,int> choc in cards_shuf)
+			foreach (KeyValuePair<string,int> card in cards_shuf)
 			{        
-				if(choc.Key ==  ShuffleCards.thecard)
+				if(card.Key ==  ShuffleCards.thecard)
 				{
 					targetcard = ShuffleCards.thecard;
-					StoreandRetrieve.targetvalue = choc.Value;
+					StoreandRetrieve.targetvalue = card.Value;
 				}
 			}
 		}
@@ -202,13 +202,13 @@ namespace Scripts.Soloplay
 		/// </summary>
 		public void WinCheck(string cardname)
 		{
-			foreach (KeyValuePair<string, int> choc in cards_shuf)
+			foreach (KeyValuePair<string, int> card in cards_shuf)
 			{
-				if (cardname == choc.Key)
+				if (cardname == card.Key)
 				{
-					if (StoreandRetrieve.targetvalue == choc.Value)
+					if (StoreandRetrieve.targetvalue == card.Value)
 					{
-						Debug.Log("int"+choc.Value);
+						Debug.Log("int"+card.Value);
 						if(StoreandRetrieve.pos_set == false)
 						{ 
 							outpos.transform.position = inpos.transform.position;
@@ -365,55 +365,55 @@ namespace Scripts.Soloplay
 		/// </summary>
 		public void movecasionovinoth(int pos)
 		{
-			Debug.Log(string.Empty+coincount);
-			Debug.Log(string.Empty+scroll);
+			Debug.Log(coincount);
+			Debug.Log(scroll);
 			if(coincount < 2 && StoreandRetrieve.Player_Score>0)
 			{
-				int value1 = 0;
+				int coinValue = 0;
 				c_pos = pos;
 				switch (pos)
 				{
 				case 0:
-					value1 = 1;
+					coinValue = 1;
 					break;
 				case 1:
-					value1 = 2;
+					coinValue = 2;
 					break;
 				case 2:
-					value1 = 5;
+					coinValue = 5;
 					break;
 				case 3:
-					value1 = 10;
+					coinValue = 10;
 					break;
 				case 4:
-					value1 = 20;
+					coinValue = 20;
 					break;
 				case 5:
-					value1 = 25;
+					coinValue = 25;
 					break;
 				case 6:
-					value1 = 50;
+					coinValue = 50;
 					break;
 				case 7:
-					value1 = 100;
+					coinValue = 100;
 					break;
 				case 8:
-					value1 = 250;
+					coinValue = 250;
 					break;
 				case 9:
-					value1 = 500;
+					coinValue = 500;
 					break;
 				case 10:
-					value1 = 1000;
+					coinValue = 1000;
 					break;
 				case 11:
-					value1 = 2000;
+					coinValue = 2000;
 					break;
 				case 12:
-					value1 = 5000;
+					coinValue = 5000;
 					break;
 				}
-				if(StoreandRetrieve.Player_Score >= value1 && StoreandRetrieve.Android_Score >= value1)
+				if(StoreandRetrieve.Player_Score >= coinValue && StoreandRetrieve.Android_Score >= coinValue)
 				{
 					// Online, only the host (my_id 0) sends the choice.
 					if(MainMenu.scenenumber==1 && StartNetwork.my_id == 0)
@@ -422,9 +422,9 @@ namespace Scripts.Soloplay
 					}
 					scroll = true;
 					coincount +=1;
-					StoreandRetrieve.Player_Score -= value1;
-					StoreandRetrieve.Android_Score -= value1;
-					StoreandRetrieve.totalbet_amount += value1;
+					StoreandRetrieve.Player_Score -= coinValue;
+					StoreandRetrieve.Android_Score -= coinValue;
+					StoreandRetrieve.totalbet_amount += coinValue;
 					ScoreupdateHere();
 					// Records the button for each slot so Undo can refund it and re-enable it. The
 					// array needs at least three entries.
@@ -475,52 +475,52 @@ namespace Scripts.Soloplay
 				coincount -=1;
 				Debug.Log("coi"+coincount);
 				scrollbtn[undostore[coincount+1]].SetActive(true);
-				int value1 = 0;
+				int coinValue = 0;
 				switch (undostore[coincount+1])
 				{
 				case 0:
-					value1 = 1;
+					coinValue = 1;
 					break;
 				case 1:
-					value1 = 2;
+					coinValue = 2;
 					break;
 				case 2:
-					value1 = 5;
+					coinValue = 5;
 					break;
 				case 3:
-					value1 = 10;
+					coinValue = 10;
 					break;
 				case 4:
-					value1 = 20;
+					coinValue = 20;
 					break;
 				case 5:
-					value1 = 25;
+					coinValue = 25;
 					break;
 				case 6:
-					value1 = 50;
+					coinValue = 50;
 					break;
 				case 7:
-					value1 = 100;
+					coinValue = 100;
 					break;
 				case 8:
-					value1 = 250;
+					coinValue = 250;
 					break;
 				case 9:
-					value1 = 500;
+					coinValue = 500;
 					break;
 				case 10:
-					value1 = 1000;
+					coinValue = 1000;
 					break;
 				case 11:
-					value1 = 2000;
+					coinValue = 2000;
 					break;
 				case 12:
-					value1 = 5000;
+					coinValue = 5000;
 					break;
 				}
-				StoreandRetrieve.Player_Score+=value1;
-				StoreandRetrieve.Android_Score+=value1;
-				StoreandRetrieve.totalbet_amount-=value1;
+				StoreandRetrieve.Player_Score+=coinValue;
+				StoreandRetrieve.Android_Score+=coinValue;
+				StoreandRetrieve.totalbet_amount-=coinValue;
 				if(MainMenu.scenenumber == 1 && StartNetwork.my_id == 0)
 				{
 					SendandRecive.sendCoinUndo();
@@ -537,13 +537,13 @@ namespace Scripts.Soloplay
 		{
 			if(StoreandRetrieve.playerINorOUT)
 			{
-				inscore.text = string.Empty+StoreandRetrieve.Player_Score;
-				outscore.text = string.Empty+StoreandRetrieve.Android_Score;
+				inscore.text = StoreandRetrieve.Player_Score.ToString();
+				outscore.text = StoreandRetrieve.Android_Score.ToString();
 			}
 			else
 			{
-				inscore.text = string.Empty+StoreandRetrieve.Android_Score;
-				outscore.text = string.Empty+StoreandRetrieve.Player_Score;
+				inscore.text = StoreandRetrieve.Android_Score.ToString();
+				outscore.text = StoreandRetrieve.Player_Score.ToString();
 			}
 		}
 		/// <summary>
