@@ -105,7 +105,7 @@ public class StoreandRetrieve : MonoBehaviour
         else
         {
             Player_Score = MaintainScore.total_Score;
-            Android_Score = Random.Range(((MaintainScore.total_Score) / 2), MaintainScore.total_Score);
+            Android_Score = Random.Range(MaintainScore.total_Score / 2, MaintainScore.total_Score);
 
         }
     }

@@ -119,11 +119,10 @@ namespace Scripts.Network
 			names = new string[5];
 			Participant me = PlayGamesPlatform.Instance.RealTime.GetSelf ();
 			string myname = me.DisplayName;
-			string[] pp = new string[3];
 
-			List<Participant> non = PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants ();
+			List<Participant> participants = PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants ();
 
-			foreach (Participant p in non) {
+			foreach (Participant p in participants) {
 
 				names [pId] = p.DisplayName;
 				pId++;

@@ -99,7 +99,7 @@ namespace Scripts.Soloplay
 					// through setvalue, so both show the same card.
 					if(MainMenu.scenenumber == 1)
 					{
-						if(Scripts.Network.StartNetwork.my_id == 0)
+						if(StartNetwork.my_id == 0)
 						{
 							value = Random.Range(0,51);
 							SendandRecive.sendtar(value);
@@ -137,7 +137,7 @@ namespace Scripts.Soloplay
         {
         	if(MainMenu.scenenumber == 1)
 	        {
-	          	if(Scripts.Network.StartNetwork.my_id == 0)
+	          	if(StartNetwork.my_id == 0)
 	          	{
 	           		SendandRecive.SendId();
 							acall.animCard();
@@ -293,7 +293,7 @@ namespace Scripts.Soloplay
 		{
 			if(MainMenu.scenenumber == 1)
 			{
-				if(Scripts.Network.StartNetwork.my_id == 0)
+				if(StartNetwork.my_id == 0)
 				{
 
 				setpan.SetActive(true);
